@@ -1,0 +1,7 @@
+public enum TBinderMotorMode
+{
+	binderMotorTargetNone,
+	binderMotorTargetPosition,
+	binderMotorTargetVelocity,
+	binderMotorTargetSync,
+}

@@ -1,0 +1,7 @@
+public enum TEmulatorState
+{
+	emulatorStateUnloaded,
+	emulatorStateStopped,
+	emulatorStateRunning,
+	emulatorStateSuspended,
+}

@@ -1,0 +1,6 @@
+public enum TMotorBrakeModes
+{
+	motorCoast,
+	motorBrake,
+	motorHold,
+}

@@ -1,0 +1,6 @@
+public enum TSimulationState
+{
+	simulatorStateUnloaded,
+	simulatorStateStopped,
+	simulatorStateRunning,
+}
