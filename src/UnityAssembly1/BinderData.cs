@@ -485,7 +485,7 @@ public static class BinderData
 		{
 			get
 			{
-				return new BinderData.VariableValue( index, idx, key );
+				return new BinderData.VariableValue( index, BinderVariableChannelMap.VALUE( idx ), key );
 			}
 		}
 	}
