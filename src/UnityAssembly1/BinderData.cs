@@ -9,7 +9,7 @@ public static class BinderData
 	static public TBinderSensorType GetSensorType( int channel )
 	{
 		int value;
-		BinderException.CheckError( BinderInterface.Binder3_GetSensorValue( channel, TBinderSensorType.binderSensorTypeNone, 0, out value) );
+		BinderException.CheckError( BinderInterface.Binder3_GetSensorValue( channel, TBinderSensorType.binderSensorTypeNone, BinderSensorChannelMap.TYPE, out value) );
 
 		return ( TBinderSensorType )value;
 	}
