@@ -66,7 +66,7 @@ internal static class BinderInterface
 	[DllImport( "binder.dll" )]
 	public static extern TEmulatorType Binder3_GetEmulatorID();
 	[DllImport( "binder.dll" )]
-	public static extern BinderError Binder2_GetEmulatorState(out TEmulatorState nEmulatorstate );
+	public static extern BinderError Binder2_GetEmulatorState(out TEmulatorState nEmulatorState );
 	[DllImport( "binder.dll" )]
 	public static extern BinderError Binder2_RequestEmulatorState( TEmulatorState requestedState );
 
